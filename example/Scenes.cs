@@ -161,7 +161,7 @@ namespace Example
             GameObject airPlane = Picture("AirPlane", 0, 0, "AirPlane");
             airPlane.AddComponent<AirPlane>();
             spawnPlane.AirPlane = UnityHost.MakePrefab(airPlane);
-            spawnPlane.Rocket = UnityHost.MakePrefab(Shell("Rocket", "Bullet", 30, 40).gameObject);
+            spawnPlane.Rocket = UnityHost.MakePrefab(Shell("Rocket", "Bullet", 40, 40).gameObject);
 
             Hud(spriteCamera, enemyScript);
 
@@ -303,13 +303,13 @@ namespace Example
         {
             Transform[] weapons =
             {
-                Shell("SingleShot", "Bullet", 20, 30),
-                Shell("Splitter", "Bullet", 20, 30),
-                Shell("MachineGun", "Bullet", 8, 6),
-                Shell("ChainReaction", "Bullet", 12, 12),
-                Shell("CrazyShot", "Bullet", 20, 30),
-                Shell("Digger", "Bullet", 25, 20),
-                Shell("HandGranade", "Bullet", 25, 35),
+                Shell("SingleShot", "Bullet", 30, 30),
+                Shell("Splitter", "Bullet", 30, 30),
+                Shell("MachineGun", "Bullet", 12, 6),
+                Shell("ChainReaction", "Bullet", 16, 12),
+                Shell("CrazyShot", "Bullet", 30, 30),
+                Shell("Digger", "Bullet", 35, 20),
+                Shell("HandGranade", "Bullet", 35, 35),
                 Shell("SmokeGranade", "Smoke", 0, 0),
             };
             weapons[2].gameObject.AddComponent<TommyGun>();

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -52,6 +54,54 @@ namespace Tests
         protected static string SpriteOf(string name)
         {
             return Find(name).GetComponent<SpriteRenderer>().sprite.name;
+        }
+
+        protected static PlayerTankScript Player
+        {
+            get { return Find("Player_Canon").GetComponent<PlayerTankScript>(); }
+        }
+
+        protected static Mapping Map
+        {
+            get { return Find("Terrain").GetComponent<Mapping>(); }
+        }
+
+        protected static int[] Tops
+        {
+            get { return (int[])Find("Terrain").GetComponent<TerrainGenerator>().Top_Y_Coordinate.Clone(); }
+        }
+
+        /// <summary>The names of the sounds AudioData has played.</summary>
+        protected static List<string> Sounds
+        {
+            get { return Find("AudioData").GetComponent<AudioSource>().played.Select(clip => clip.name).ToList(); }
+        }
+
+        /// <summary>Sets the barrel and the power, then chooses the weapon and fires through the HUD.</summary>
+        protected static void Fire(string weapon, float power, float angle)
+        {
+            Player.Power_Value = power;
+            Player.transform.eulerAngles = new Vector3(0, 0, angle);
+            Do("click Weapon", "click " + weapon, "click Fire");
+        }
+
+        /// <summary>Runs frames until the condition holds, for at most the given seconds.</summary>
+        protected static bool WaitFor(Func<bool> condition, float seconds)
+        {
+            for (int frame = 0; frame < seconds / 0.02f; frame++)
+            {
+                if (condition())
+                {
+                    return true;
+                }
+                Do("wait 0.02");
+            }
+            return condition();
+        }
+
+        protected static GameObject[] Shells(string weapon)
+        {
+            return UnityHost.Objects().Where(shell => shell.name.StartsWith(weapon + "(Clone)")).ToArray();
         }
     }
 }

@@ -88,7 +88,7 @@ namespace Tests
             AudioSource music = BGAudio.Instance.GetComponent<AudioSource>();
             Do("click Play", "click BackArrow", "click About", "key escape");
             Assert.Equal("MainMenu", Scene);
-            Assert.Single(UnityHost.Objects().Where(shown => shown.name == "BGMusic"));
+            Assert.Single(UnityHost.Objects(), shown => shown.name == "BGMusic");
             Assert.Same(music, BGAudio.Instance.GetComponent<AudioSource>());
             Assert.Single(music.played);
         }
