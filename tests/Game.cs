@@ -14,7 +14,7 @@ namespace Tests
     /// typed commands. The game's statics outlive a scene, as in Unity, so the ones a fresh
     /// launch would have are set back first.
     /// </summary>
-    public abstract class Game
+    public abstract class Game : IDisposable
     {
         protected readonly List<string> Printed = new List<string>();
 
@@ -26,6 +26,12 @@ namespace Tests
             LevelSelection.BGImage = null;
             PauseAction.pause = false;
             MeterNeddle.executeScript = false;
+        }
+
+        /// <summary>A script's exception is only reported, as Unity logs it: none may have been.</summary>
+        public void Dispose()
+        {
+            Assert.DoesNotContain(Printed, line => line.Contains("Exception: "));
         }
 
         protected static void Load(string scene)

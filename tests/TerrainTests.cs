@@ -104,6 +104,8 @@ namespace Tests
         static float RestingHeight(float x)
         {
             Transform grenade = Object.Instantiate(Player.Weapons[7], new Vector3(x, 200, 1), Quaternion.identity) as Transform;
+            // A smoke shell that calls no air strike: one that never blasts.
+            Object.DestroyImmediate(grenade.GetComponent<SmokeGranade>());
             Do("wait 3");
             Assert.True(grenade.rigidbody2D.velocity.magnitude < 0.5f);
             return grenade.position.y;
