@@ -240,9 +240,6 @@ public static class UnityHost
     internal static void Schedule(MonoBehaviour owner, string method, float delay) =>
         timers.Add(new Timer { owner = owner, method = method, due = now + delay, order = ++timerCount });
 
-    internal static void CancelInvoke(MonoBehaviour owner, string method) =>
-        timers.RemoveAll(t => ReferenceEquals(t.owner, owner) && t.method != null && (method == null || t.method == method));
-
     internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
     {
         Resume(new Timer { owner = owner, routine = routine });

@@ -21,7 +21,6 @@ public struct Vector2
     public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
     public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
-    public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
     public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => a + (b - a) * Mathf.Clamp01(t);
 
     public static Vector2 operator +(Vector2 a, Vector2 b) => new(a.x + b.x, a.y + b.y);
@@ -62,7 +61,6 @@ public struct Vector3
     public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
     public static Vector3 Cross(Vector3 a, Vector3 b) =>
         new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-    public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
 
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -174,8 +172,6 @@ public struct Color
     public Color(float r, float g, float b) : this(r, g, b, 1) { }
 
     public static Color clear => new(0, 0, 0, 0);
-    public static Color white => new(1, 1, 1, 1);
-    public static Color black => new(0, 0, 0, 1);
 
     public static bool operator ==(Color p, Color q) =>
         Math.Abs(p.r - q.r) < 1e-5f && Math.Abs(p.g - q.g) < 1e-5f && Math.Abs(p.b - q.b) < 1e-5f && Math.Abs(p.a - q.a) < 1e-5f;
@@ -195,12 +191,8 @@ public static class Mathf
     public static float Sin(float f) => (float)Math.Sin(f);
     public static float Cos(float f) => (float)Math.Cos(f);
     public static float Tan(float f) => (float)Math.Tan(f);
-    public static float Asin(float f) => (float)Math.Asin(f);
-    public static float Acos(float f) => (float)Math.Acos(f);
-    public static float Atan(float f) => (float)Math.Atan(f);
     public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
     public static float Sqrt(float f) => (float)Math.Sqrt(f);
-    public static float Pow(float f, float p) => (float)Math.Pow(f, p);
     public static float Abs(float f) => Math.Abs(f);
     public static int Abs(int i) => Math.Abs(i);
     public static float Min(float a, float b) => a < b ? a : b;
@@ -214,7 +206,6 @@ public static class Mathf
     // Halves round to even, as Unity's Math.Round-based version does.
     public static float Round(float f) => (float)Math.Round(f);
     public static int RoundToInt(float f) => (int)Math.Round(f);
-    public static int FloorToInt(float f) => (int)Math.Floor(f);
     public static int CeilToInt(float f) => (int)Math.Ceiling(f);
     // 1 for zero and positive values, -1 for negative ones, as in Unity.
     public static float Sign(float f) => f >= 0 ? 1 : -1;

@@ -159,7 +159,6 @@ public sealed class GameObject : Object
         return null;
     }
 
-    public T[] GetComponents<T>() where T : Component => components.OfType<T>().ToArray();
 
     public T AddComponent<T>() where T : Component
     {
@@ -201,7 +200,6 @@ public class Component : Object
     public AudioSource audio => go.GetComponent<AudioSource>();
 
     public T GetComponent<T>() where T : Component => go.GetComponent<T>();
-    public T[] GetComponents<T>() where T : Component => go.GetComponents<T>();
 
     // Member-wise copy for Instantiate; the caller sets its owner.
     internal virtual Component CloneFor()
@@ -223,8 +221,6 @@ public class MonoBehaviour : Behaviour
 
     // Calls the named method (any access) after time seconds of scaled time.
     public void Invoke(string methodName, float time) => UnityHost.Schedule(this, methodName, time);
-    public void CancelInvoke() => UnityHost.CancelInvoke(this, null);
-    public void CancelInvoke(string methodName) => UnityHost.CancelInvoke(this, methodName);
 
     // Runs routine to its first yield now; it resumes after a WaitForSeconds (scaled time), else next frame.
     public Coroutine StartCoroutine(IEnumerator routine) => UnityHost.StartCoroutine(this, routine);

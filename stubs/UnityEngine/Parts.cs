@@ -33,9 +33,6 @@ public class Texture2D : Object
 {
     readonly Color[] pixels;
 
-    // Number of Apply calls.
-    public int applyCount;
-
     public Texture2D(int width, int height)
     {
         this.width = width;
@@ -48,7 +45,8 @@ public class Texture2D : Object
 
     public Color GetPixel(int x, int y) => pixels[Index(x, y)];
     public void SetPixel(int x, int y, Color color) => pixels[Index(x, y)] = color;
-    public void Apply() => applyCount++;
+    // Nothing is drawn, so there is nothing to upload.
+    public void Apply() { }
 
     int Index(int x, int y) => Wrap(y, height) * width + Wrap(x, width);
     static int Wrap(int v, int n) => (v % n + n) % n;
@@ -59,7 +57,7 @@ public class Animator : Behaviour
 {
     Dictionary<string, bool> bools = new();
 
-    public List<string> triggers = new();
+    List<string> triggers = new();
 
     public void SetBool(string name, bool value) => bools[name] = value;
     public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
@@ -82,13 +80,7 @@ public class AudioSource : Behaviour
 
     public AudioClip clip { get; set; }
     public bool mute { get; set; }
-    public bool isPlaying { get; private set; }
-
-    public void Play()
-    {
-        isPlaying = true;
-        played.Add(clip);
-    }
+    public void Play() => played.Add(clip);
 
     public void PlayOneShot(AudioClip clip) => played.Add(clip);
     public void PlayOneShot(AudioClip clip, float volumeScale) => played.Add(clip);
@@ -98,7 +90,6 @@ public class AudioSource : Behaviour
     {
         var copy = (AudioSource)base.CloneFor();
         copy.played = new List<AudioClip>();
-        copy.isPlaying = false;
         return copy;
     }
 }

@@ -94,40 +94,21 @@ public class BoxCollider2D : Collider2D
     }
 }
 
-// Solid inside its paths (even-odd); points are relative to its object's position plus offset.
+// Solid inside its path (even-odd); points are relative to its object's position plus offset.
 public class PolygonCollider2D : Collider2D
 {
-    List<Vector2[]> paths = new List<Vector2[]> { new Vector2[0] };
+    Vector2[] path = new Vector2[0];
     Vector2 boundsMin, boundsMax;
 
-    // Path 0; setting it leaves a single path.
     public Vector2[] points
     {
-        get => paths.Count > 0 ? (Vector2[])paths[0].Clone() : new Vector2[0];
-        set { paths = new List<Vector2[]> { (Vector2[])value.Clone() }; }
-    }
-
-    public int pathCount
-    {
-        get => paths.Count;
-        set
-        {
-            while (paths.Count > value) paths.RemoveAt(paths.Count - 1);
-            while (paths.Count < value) paths.Add(new Vector2[0]);
-        }
-    }
-
-    public Vector2[] GetPath(int index) => (Vector2[])paths[index].Clone();
-
-    public void SetPath(int index, Vector2[] points)
-    {
-        if (index >= paths.Count) pathCount = index + 1;
-        paths[index] = (Vector2[])points.Clone();
+        get => (Vector2[])path.Clone();
+        set => path = (Vector2[])value.Clone();
     }
 
     internal override void Prepare()
     {
-        Vector2[] all = paths.SelectMany(path => path).DefaultIfEmpty().ToArray();
+        Vector2[] all = path.DefaultIfEmpty().ToArray();
         boundsMin = new Vector2(all.Min(q => q.x), all.Min(q => q.y));
         boundsMax = new Vector2(all.Max(q => q.x), all.Max(q => q.y));
     }
@@ -143,18 +124,15 @@ public class PolygonCollider2D : Collider2D
         bool inside = false;
         float best = float.MaxValue;
         Vector2 nearest = default, edge = default;
-        foreach (Vector2[] path in paths)
+        for (int i = 0; i < path.Length && path.Length > 1; i++)
         {
-            for (int i = 0; i < path.Length && path.Length > 1; i++)
-            {
-                Vector2 a = path[i], b = path[(i + 1) % path.Length], ab = b - a;
-                if ((a.y > q.y) != (b.y > q.y) && q.x < (b.x - a.x) * (q.y - a.y) / (b.y - a.y) + a.x)
-                    inside = !inside;
-                float t = ab.sqrMagnitude > 0 ? Mathf.Clamp01(Vector2.Dot(q - a, ab) / ab.sqrMagnitude) : 0;
-                Vector2 c = a + ab * t;
-                float d2 = (q - c).sqrMagnitude;
-                if (d2 < best) { best = d2; nearest = c; edge = ab; }
-            }
+            Vector2 a = path[i], b = path[(i + 1) % path.Length], ab = b - a;
+            if ((a.y > q.y) != (b.y > q.y) && q.x < (b.x - a.x) * (q.y - a.y) / (b.y - a.y) + a.x)
+                inside = !inside;
+            float t = ab.sqrMagnitude > 0 ? Mathf.Clamp01(Vector2.Dot(q - a, ab) / ab.sqrMagnitude) : 0;
+            Vector2 c = a + ab * t;
+            float d2 = (q - c).sqrMagnitude;
+            if (d2 < best) { best = d2; nearest = c; edge = ab; }
         }
         if (best == float.MaxValue) return false;
         float length = (float)Math.Sqrt(best);
@@ -162,13 +140,6 @@ public class PolygonCollider2D : Collider2D
         point = origin + nearest;
         distance = inside ? -length : length;
         return true;
-    }
-
-    internal override Component CloneFor()
-    {
-        var copy = (PolygonCollider2D)base.CloneFor();
-        copy.paths = paths.ConvertAll(path => (Vector2[])path.Clone());
-        return copy;
     }
 }
 
@@ -184,7 +155,6 @@ public class Collision2D
     public GameObject gameObject { get; internal set; }
     public Collider2D collider { get; internal set; }
     public ContactPoint2D[] contacts { get; internal set; }
-    public Vector2 relativeVelocity { get; internal set; }
 }
 
 public static class Physics2D
@@ -274,12 +244,11 @@ public static class Physics2D
         }
     }
 
-    static Collision2D Collision(Collider2D other, Vector2 point, Vector2 normal, Vector2 relativeVelocity) => new Collision2D
+    static Collision2D Collision(Collider2D other, Vector2 point, Vector2 normal) => new Collision2D
     {
         gameObject = other.gameObject,
         collider = other,
         contacts = new[] { new ContactPoint2D { point = point, normal = normal } },
-        relativeVelocity = relativeVelocity,
     };
 
     // The body a collider moves with: on its object or the nearest ancestor.
@@ -343,10 +312,9 @@ public static class Physics2D
             long key = Key(circle, other);
             if (step.contactKeys.Add(key))
             {
-                // Each side learns the other's surface point and the other's velocity minus its own.
-                Vector2 relative = (other.body is null ? Vector2.zero : other.body.velocity) - v;
-                step.contacts.Add((key, circle.gameObject, Collision(other, point, normal, relative),
-                    other.gameObject, Collision(circle, center - normal * circle.radius, -normal, -relative)));
+                // Each side learns the other's surface point.
+                step.contacts.Add((key, circle.gameObject, Collision(other, point, normal),
+                    other.gameObject, Collision(circle, center - normal * circle.radius, -normal)));
             }
             if (separation >= 0) return;
             body.transform.position += (Vector3)(normal * -separation);
