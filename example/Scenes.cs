@@ -101,8 +101,9 @@ namespace Example
         /// <summary>The camera, the music and the clouds that every menu and match scene holds.</summary>
         static void Common()
         {
-            Make("Main Camera", 258.4f, 154.2f).AddComponent<Camera>();
-            GameObject.Find("Main Camera").AddComponent<AspectRatio>();
+            GameObject camera = Make("Main Camera", 258.4f, 154.2f);
+            camera.AddComponent<Camera>();
+            camera.AddComponent<AspectRatio>();
             GameObject music = Make("BGMusic", 0, 0);
             music.AddComponent<AudioSource>().clip = new AudioClip { name = "Music" };
             music.AddComponent<BGAudio>();
@@ -237,8 +238,7 @@ namespace Example
             GameObject weapon = HudButton("Weapon", 1470);
             GameObject panel = Make("WeaponPanel", 0, 0, "Untagged", 53.2f);
             weapon.GetComponent<HUDControl>().Weapon = panel;
-            Make("Camera_Scroll", 0, -30, "Untagged", 53.2f).AddComponent<Camera>();
-            panel.AddComponent<WeaponCentre>().cameraScroll = GameObject.Find("Camera_Scroll").GetComponent<Camera>();
+            panel.AddComponent<WeaponCentre>().cameraScroll = Make("Camera_Scroll", 0, -30, "Untagged", 53.2f).AddComponent<Camera>();
             GameObject wheel = Make("WeaponWheel", 0, 0, "Untagged", 53.2f);
             wheel.transform.parent = panel.transform;
             string[] names = { "Single Shot", "Splitter", "Machine Gun", "Chain Reaction", "Crazy Shot", "Digger", "Hand Granade", "Smoke Granade" };
@@ -256,9 +256,12 @@ namespace Example
             panel.SetActive(false);
             HudButton("Fire", 1540);
 
-            Text("PowerText", "PowerText", 1330).AddComponent<PowerText>().powerText = GameObject.Find("PowerText").GetComponent<TextMesh>();
-            Text("AngleText", "AngleText", 1400).AddComponent<AngleText>().angleText = GameObject.Find("AngleText").GetComponent<TextMesh>();
-            Text("WeaponText", "Untagged", 1470).AddComponent<WeaponText>().weapontText = GameObject.Find("WeaponText").GetComponent<TextMesh>();
+            TextMesh text = Text("PowerText", "PowerText", 1330);
+            text.gameObject.AddComponent<PowerText>().powerText = text;
+            text = Text("AngleText", "AngleText", 1400);
+            text.gameObject.AddComponent<AngleText>().angleText = text;
+            text = Text("WeaponText", "Untagged", 1470);
+            text.gameObject.AddComponent<WeaponText>().weapontText = text;
         }
 
         static void Tutorial()
@@ -293,7 +296,9 @@ namespace Example
             GameObject redirect = Picture("RedirectBG", 258.4f, 154.2f, "RedirectBG");
             redirect.transform.localScale = Vector3.zero;
             redirect.AddComponent<RedirectBG>();
-            GameObject home = Button("RedirectHome", 258.4f, 120, "Home");
+            // No collider: hidden on the map, it would stop shells.
+            GameObject home = Picture("RedirectHome", 258.4f, 120, "RedirectHome");
+            home.tag = "Home";
             home.AddComponent<ButtonAction>().sprites = Sprites("HomeUp", "HomeDown");
             home.transform.parent = redirect.transform;
         }
@@ -371,12 +376,11 @@ namespace Example
             return button;
         }
 
-        static GameObject Text(string name, string tag, float x)
+        static TextMesh Text(string name, string tag, float x)
         {
             GameObject text = Make(name, x, 90, tag);
             text.AddComponent<MeshRenderer>();
-            text.AddComponent<TextMesh>();
-            return text;
+            return text.AddComponent<TextMesh>();
         }
 
         static GameObject Button(string name, float x, float y, string tag, float z = 1)
