@@ -8,11 +8,6 @@ namespace Tests
 {
     public class EnemyTests : Game
     {
-        static string TextOf(string name)
-        {
-            return Find(name).GetComponent<TextMesh>().text;
-        }
-
         [Fact]
         public void EnemyWorksTheHudFiresOneShellLeftAndHandsTheTurnBack()
         {

@@ -62,6 +62,11 @@ namespace Tests
             return Find(name).GetComponent<SpriteRenderer>().sprite.name;
         }
 
+        protected static string TextOf(string name)
+        {
+            return Find(name).GetComponent<TextMesh>().text;
+        }
+
         protected static PlayerTankScript Player
         {
             get { return Find("Player_Canon").GetComponent<PlayerTankScript>(); }

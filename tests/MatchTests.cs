@@ -5,11 +5,6 @@ namespace Tests
 {
     public class MatchTests : Game
     {
-        static string TextOf(string name)
-        {
-            return Find(name).GetComponent<TextMesh>().text;
-        }
-
         static bool SliderUp(string name)
         {
             return Find(name).GetComponent<Animator>().GetBool("SliderUp");
