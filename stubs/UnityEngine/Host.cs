@@ -299,8 +299,6 @@ public static class Time
     public static float timeScale { get => scale; set => scale = Math.Max(0, value); }
     public static float deltaTime => 0.02f * scale;
     public static float fixedDeltaTime => 0.02f;
-    // Scaled seconds since UnityHost.Reset.
-    public static float time => (float)UnityHost.now;
 }
 
 // What UnityHost set for the current frame; only mouse button 0 is ever pressed.

@@ -1,7 +1,6 @@
 // Stand-in for Unity: renderers, text, assets (Sprite, AudioClip, Texture2D), Animator, AudioSource
 // and Camera. Nothing is drawn or heard; what scripts set is kept so it can be read back.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine;
 
@@ -100,10 +99,4 @@ public class Camera : Behaviour
 
     // Screen and world coincide in x and y; z is the camera's z plus p.z.
     public Vector3 ScreenToWorldPoint(Vector3 p) => new(p.x, p.y, transform.position.z + p.z);
-
-    // The first enabled camera on an active object tagged "MainCamera", else null.
-    public static Camera main => UnityHost.Objects()
-        .Where(o => o.tag == "MainCamera")
-        .Select(o => o.GetComponent<Camera>())
-        .FirstOrDefault(c => !(c is null) && c.enabled);
 }
