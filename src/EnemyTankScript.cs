@@ -73,7 +73,7 @@ public class EnemyTankScript : MonoBehaviour {
 		Vector3 target = GameObject.FindGameObjectWithTag ("Player").transform.position;
 		Angle = Random.Range (35, 60);
 		float theta = Angle * Mathf.Deg2Rad;
-		Vector3 muzzle = transform.position + new Vector3 (-Mathf.Cos (theta), Mathf.Sin (theta), 0) * 30f;
+		Vector3 muzzle = transform.position + new Vector3 (-Mathf.Cos (theta), Mathf.Sin (theta), 0) * 20f;
 		float x = muzzle.x - target.x;
 		float y = target.y - muzzle.y;
 		float lift = Mathf.Max (x * Mathf.Tan (theta) - y, 1f);

@@ -32,11 +32,10 @@ public class PathTrajectry : MonoBehaviour
         Theta = Player.transform.eulerAngles.z;
         Theta = Theta * Mathf.Deg2Rad;
         Velocity = playerScript.PowerMultiplier * playerScript.Power_Value;
-        // A zero speed or angle would divide by zero below, so both fall back to 0.5.
-        if(Velocity == 0 || Theta == 0)
+        // A zero speed would divide by zero below, so it falls back to 0.5.
+        if(Velocity == 0)
         {
             Velocity = 0.5f;
-            Theta = 0.5f;
         }
         for(int i=0; i<Dots.Length; i++)
         {

@@ -29,6 +29,7 @@ public class PlayerTankScript : MonoBehaviour {
 		SwitchTurn.spawnBulletCount = 0;
 		WeaponArragment.bulletIndex = -1;
 		WeaponArragment.SelectWeaponFlag = false;
+		PowerText.Power = (int)Power_Value;
 	}
 
 	void Update () {
@@ -49,11 +50,12 @@ public class PlayerTankScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Fires a shell of the weapon in WeaponArragment.bulletIndex from 30 units along the barrel;
+	/// Fires a shell of the weapon in WeaponArragment.bulletIndex from 20 units along the barrel,
+	/// where PathTrajectry's arc starts;
 	/// the enemy fires through here too.
 	/// </summary>
 	public static void FireWeapon (Transform canon, Transform bullet, float speed) {
-		Transform clone = Instantiate (bullet, canon.position + canon.right * 30f, Quaternion.identity) as Transform;
+		Transform clone = Instantiate (bullet, canon.position + canon.right * 20f, Quaternion.identity) as Transform;
 		clone.rigidbody2D.velocity = canon.right * speed;
 		SwitchTurn.spawnBulletCount++;
 		BulletCollision.waitForFire = true;

@@ -14,12 +14,28 @@ namespace Tests
             int[] before = Tops;
             Fire("Single Shot", 50, 45);
             Transform shell = Shells("SingleShot").Single().transform;
-            Vector3 start = shell.position;
-            Do("wait 0.5");
+            List<Vector3> path = new List<Vector3>();
+            for (int frame = 0; frame < 300 && Shells("SingleShot").Length > 0; frame++)
+            {
+                path.Add(shell.position);
+                Do("wait 0.02");
+            }
             float speed = 50 * Example.Scenes.PowerMultiplier * Mathf.Cos(45 * Mathf.Deg2Rad);
             float t = 0.5f;
-            Assert.Equal(start.x + speed * t, shell.position.x, 0);
-            Assert.Equal(start.y + speed * t - 75 * t * t, shell.position.y, 0);
+            Assert.Equal(path[0].x + speed * t, path[25].x, 0);
+            Assert.Equal(path[0].y + speed * t - 75 * t * t, path[25].y, 0);
+            for (int i = 0; i < 8; i++)
+            {
+                Vector3 dot = Find("Dot" + i).transform.position;
+                for (int k = 1; k < path.Count; k++)
+                {
+                    if (path[k - 1].x <= dot.x && dot.x <= path[k].x)
+                    {
+                        float y = Mathf.Lerp(path[k - 1].y, path[k].y, (dot.x - path[k - 1].x) / (path[k].x - path[k - 1].x));
+                        Assert.InRange(y - dot.y, -3, 3);
+                    }
+                }
+            }
             Assert.True(WaitFor(() => PlayerTankScript.enemyTurn, 5));
             Assert.Empty(Shells("SingleShot"));
             Assert.Equal(1, PlayerTankScript.VolleyCount);

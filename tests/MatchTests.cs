@@ -78,18 +78,23 @@ namespace Tests
         public void TrajectoryDotsLieOnTheArcOfTheBarrelAndPower()
         {
             Load("GameScene");
-            Player.Power_Value = 60;
-            Player.transform.eulerAngles = new Vector3(0, 0, 40);
             Do("wait 0.02");
-            Vector3 origin = Find("Dot0").transform.position;
-            Assert.Equal(Player.transform.position.x + 20 * Mathf.Cos(40 * Mathf.Deg2Rad), origin.x, 2);
+            Assert.Equal("50", TextOf("PowerText"));
+            Player.Power_Value = 60;
             float speed = 60 * Example.Scenes.PowerMultiplier;
-            float cos = Mathf.Cos(40 * Mathf.Deg2Rad);
-            for (int i = 1; i < 8; i++)
+            foreach (float angle in new[] { 40f, 0f })
             {
-                Vector3 dot = Find("Dot" + i).transform.position;
-                float x = dot.x - origin.x;
-                Assert.Equal(origin.y + x * Mathf.Tan(40 * Mathf.Deg2Rad) - 150 * x * x / (2 * speed * speed * cos * cos), dot.y, 2);
+                Player.transform.eulerAngles = new Vector3(0, 0, angle);
+                Do("wait 0.02");
+                Vector3 origin = Find("Dot0").transform.position;
+                Assert.Equal(Player.transform.position.x + 20 * Mathf.Cos(angle * Mathf.Deg2Rad), origin.x, 2);
+                float cos = Mathf.Cos(angle * Mathf.Deg2Rad);
+                for (int i = 1; i < 8; i++)
+                {
+                    Vector3 dot = Find("Dot" + i).transform.position;
+                    float x = dot.x - origin.x;
+                    Assert.Equal(origin.y + x * Mathf.Tan(angle * Mathf.Deg2Rad) - 150 * x * x / (2 * speed * speed * cos * cos), dot.y, 2);
+                }
             }
         }
 
