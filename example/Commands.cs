@@ -123,7 +123,7 @@ namespace Example
             }
         }
 
-        /// <summary>Each active object: its name, position, and what it shows.</summary>
+        /// <summary>Each active object: its name, position, what it shows and what it has played.</summary>
         static void Look()
         {
             foreach (GameObject shown in UnityHost.Objects())
@@ -139,6 +139,11 @@ namespace Example
                 if (text != null && (text.renderer == null || text.renderer.enabled))
                 {
                     line += " text \"" + text.text + "\"";
+                }
+                AudioSource audio = shown.GetComponent<AudioSource>();
+                if (audio != null && audio.played.Count > 0)
+                {
+                    line += " played " + string.Join(", ", audio.played.ConvertAll(clip => clip.name));
                 }
                 Vector3 s = shown.transform.localScale;
                 if (s != Vector3.one)
