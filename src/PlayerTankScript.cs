@@ -40,9 +40,8 @@ public class PlayerTankScript : MonoBehaviour {
 			if (PowerSlider.executeScript) {
 				Power_Value = PowerText.Power;
 			}
-			if ((HUDControl.Fire || HUDControl_Tut.Fire) && !BulletCollision.waitForFire) {
+			if (HUDControl.Fire && !BulletCollision.waitForFire) {
 				HUDControl.Fire = false;
-				HUDControl_Tut.Fire = false;
 				WeaponArragment.weaponUsedFlag [WeaponArragment.bulletIndex] = true;
 				FireWeapon (transform, Weapons [WeaponArragment.bulletIndex], PowerMultiplier * Power_Value);
 			}

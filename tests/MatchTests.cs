@@ -200,7 +200,6 @@ namespace Tests
             Assert.Empty(Sounds);
             AudioMute.audioMute = false;
             audio.RockSlideSound();
-            audio.DiggingSound();
             audio.ClickSound();
             Do("wait 0.4");
             Assert.Equal(new[] { "RockSlide" }, Sounds);

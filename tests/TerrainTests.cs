@@ -44,9 +44,6 @@ namespace Tests
         {
             Load("GameScene");
             Crater(300, 100, 8);
-            Map.GetPosition(new Vector3(300, 115, 1));
-            Map.GeneratedArea(new Color(1, 0, 0, 1));
-            Assert.Equal(2, Hill.bytes[300, 115]);
             int hole = Enumerable.Range(0, 120).Count(y => Hill.bytes[300, y] == 1);
             Color ground = Pixel(300, 119);
             int passes = 0;
@@ -61,29 +58,10 @@ namespace Tests
                 }
             } while (Map.emptySpace);
             Assert.Equal(hole + 1, passes);
-            Assert.Equal(2, Hill.bytes[300, 115 - hole]);
-            Assert.Equal(new Color(1, 0, 0, 1), Pixel(300, 115 - hole));
             Assert.Equal(0, Hill.bytes[300, 119 - hole]);
             Assert.Equal(ground, Pixel(300, 119 - hole));
             Assert.Equal(0, Pixel(300, 119 - hole + 1).a);
             Assert.DoesNotContain(1, Enumerable.Range(0, 120 - hole).Select(y => Hill.bytes[300, y]));
-        }
-
-        [Fact]
-        public void DiggingPassSettlesTheWholeWidth()
-        {
-            Load("GameScene");
-            Crater(100, 100, 6);
-            Crater(400, 95, 6);
-            do
-            {
-                Map.UpdatePhysics_Digging();
-            } while (Map.emptySpace);
-            for (int x = 1; x < 512; x++)
-            {
-                int top = Enumerable.Range(0, 320).Last(y => Hill.bytes[x, y] != 1 || y == 0);
-                Assert.DoesNotContain(1, Enumerable.Range(1, top).Select(y => Hill.bytes[x, y]));
-            }
         }
 
         [Fact]

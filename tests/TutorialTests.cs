@@ -49,28 +49,5 @@ namespace Tests
             Do("click RedirectHome");
             Assert.Equal("MainMenu", Scene);
         }
-
-        [Fact]
-        public void TutorialButtonScriptOpensTheSliderAndTheMeterAndFires()
-        {
-            Load("Tutorials");
-            foreach (string tag in new[] { "Power", "Angle", "Fire" })
-            {
-                GameObject button = Find(tag);
-                Object.DestroyImmediate(button.GetComponent<HUDControl>());
-                button.AddComponent<HUDControl_Tut>().animSprite = new[] { new Sprite { name = "Up" }, new Sprite { name = "Down" } };
-            }
-            Do("wait 0.02", "click Power");
-            Assert.True(PowerSlider.executeScript);
-            HUDControl_Tut.disableScript = false;
-            Do("click Angle");
-            Assert.True(MeterNeddle.executeScript);
-            HUDControl_Tut.disableScript = false;
-            WeaponArragment.bulletIndex = 0;
-            WeaponArragment.SelectWeaponFlag = true;
-            Do("click Fire");
-            Assert.Single(Shells("SingleShot"));
-            Assert.False(HUDControl_Tut.Fire);
-        }
     }
 }
