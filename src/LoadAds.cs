@@ -9,6 +9,10 @@ public class LoadAds : MonoBehaviour {
 	bool flag;
 
 	void Start(){
+		// The last match's ad is released before this scene's replaces it.
+		if (interstitial != null) {
+			interstitial.Destroy ();
+		}
 		interstitial = new InterstitialAd (adUnitid);
 		request = new AdRequest.Builder().Build();
 		// The short wait before loading gives the ad object time to set up after scene start.

@@ -61,13 +61,17 @@ public class MousePos : MonoBehaviour
     }
 
     /// <summary>
-    /// Marks the pixel as 1 in the bitmap and maps it to its block and local coordinates for
-    /// DeletePixels.
+    /// Marks an in-range pixel as 1 in the bitmap and maps it to its block and local coordinates
+    /// for DeletePixels; otherwise the block fields keep their last values.
     /// </summary>
     void GetPosition(Vector3 Position)
     {
-        texture_Script.bytes[(int)Position.x,(int)Position.y] = 1;
-        MappingBlock(Position);
+        if((int)Position.x >= 0 && (int)Position.x < texture_Script.sourceTex.width &&
+           (int)Position.y >= 0 && (int)Position.y < texture_Script.sourceTex.height)
+        {
+            texture_Script.bytes[(int)Position.x,(int)Position.y] = 1;
+            MappingBlock(Position);
+        }
     }
 
 
@@ -187,8 +191,9 @@ public class MousePos : MonoBehaviour
         {
             for(int x = 0+(int)Centre.x - Radius; x < 0+(int)Centre.x + Radius; x++)
             {
-                // Skips column 0 and row 0, which also keeps the y - 1 read in range.
-                if(x > 0 && y > 0)
+                // Skips column 0 and row 0, which also keeps the y - 1 read in range, and columns
+                // past the texture's right edge.
+                if(x > 0 && y > 0 && x < texture_Script.sourceTex.width)
                 {
                     if(texture_Script.bytes[x, y] == 0 || texture_Script.bytes[x, y] == 2)
                     {

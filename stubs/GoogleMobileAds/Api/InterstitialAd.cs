@@ -28,6 +28,11 @@ namespace GoogleMobileAds.Api
             client.ShowInterstitial();
         }
 
+        public void Destroy()
+        {
+            client.DestroyInterstitial();
+        }
+
         void IAdListener.FireAdLoaded() { if (AdLoaded != null) AdLoaded(this, EventArgs.Empty); }
         void IAdListener.FireAdFailedToLoad(string message) { }
         void IAdListener.FireAdOpened() { if (AdOpened != null) AdOpened(this, EventArgs.Empty); }
