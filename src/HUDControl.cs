@@ -63,11 +63,9 @@ public class HUDControl : MonoBehaviour
     
     void OnMouseDown()
     {
-        // Mouse down runs the press visual and mouse up runs the action; the method names are
-        // swapped relative to that.
         if (!PauseAction.pause)
         {
-            MouseUPFunc();
+            MouseDownFunc();
         }
     }
 
@@ -75,7 +73,7 @@ public class HUDControl : MonoBehaviour
     {
         if (!PauseAction.pause)
         {
-            MouseDOWNFunc();
+            MouseUpFunc();
         }
     }
 
@@ -148,7 +146,7 @@ public class HUDControl : MonoBehaviour
     /// <summary>
     /// Press phase: swaps to the pressed sprite and records tutorial progress; it opens nothing.
     /// </summary>
-    void MouseUPFunc()
+    void MouseDownFunc()
     {
         // Input counts only on the player's turn and while no shot is in flight.
         if (PlayerTankScript.playerTurn && !BulletCollision.waitForFire)
@@ -182,7 +180,7 @@ public class HUDControl : MonoBehaviour
     /// <summary>
     /// Release phase: opens the matching slider or weapon panel, or fires.
     /// </summary>
-    void MouseDOWNFunc()
+    void MouseUpFunc()
     {
         if (!disableScript && PlayerTankScript.playerTurn && !BulletCollision.waitForFire)
         {
