@@ -33,17 +33,17 @@ public class GameOver : MonoBehaviour
 		}
 
 		// Sprite 0 shows only when the player has less health; a tie shows sprite 1.
-		if (gameOver == true && Health.PlayerHealth < Health.EnemyHealth) 
+		if (gameOver && Health.PlayerHealth < Health.EnemyHealth) 
 		{
 			GameOverBG.GetComponent<SpriteRenderer>().sprite = gameOverBG[0];
 			GameOverBG.transform.position = new Vector3(258.4f, 154.2f, 1);
 		}
-		else if(gameOver == true && Health.PlayerHealth >= Health.EnemyHealth)
+		else if(gameOver && Health.PlayerHealth >= Health.EnemyHealth)
 		{
 			GameOverBG.GetComponent<SpriteRenderer>().sprite = gameOverBG[1];
 			GameOverBG.transform.position = new Vector3(258.4f, 154.2f, 1);
 		}
-		if(gameOver == true && Input.GetKeyUp(KeyCode.Escape))
+		if(gameOver && Input.GetKeyUp(KeyCode.Escape))
 		{
 			Application.LoadLevel("MainMenu");
 		}

@@ -46,10 +46,10 @@ public class Mapping : MonoBehaviour {
 	/// values, which callers still use.
 	/// </summary>
 	public void GetPosition(Vector3 Position){
-		if (((int)Position.x < (int)texture_Script.sourceTex.width) && 
+		if (((int)Position.x < texture_Script.sourceTex.width) && 
 			((int)Position.x >= 0) &&
 			((int)Position.y >= 0) &&
-			((int)Position.y <  (int)texture_Script.sourceTex.height)) {
+			((int)Position.y <  texture_Script.sourceTex.height)) {
 			texture_Script.bytes [(int)Position.x, (int)Position.y] = 1;
 			MappingBlock (Position);
 		} 
@@ -158,7 +158,7 @@ public class Mapping : MonoBehaviour {
 		int Highest_Y = 0;
 		for (int i = (int)Centre.x - Radius; i < ((int)Centre.x + Radius); i++) {
 			try {
-				if (i >= 0 && i < (int)texture_Script.sourceTex.width) {
+				if (i >= 0 && i < texture_Script.sourceTex.width) {
 					if (terrain_Script.Top_Y_Coordinate [i] > Highest_Y) {
 						Highest_Y = terrain_Script.Top_Y_Coordinate [i];
 					}
@@ -168,10 +168,10 @@ public class Mapping : MonoBehaviour {
 			}
 		}
 		// Scans from the crater bottom to the top of the texture, only across the crater width.
-		for (int i = ((int)Centre.y - Radius); i <= (int)texture_Script.sourceTex.height; i++) {
+		for (int i = ((int)Centre.y - Radius); i <= texture_Script.sourceTex.height; i++) {
 			for (int j = ((int)Centre.x - Radius); j < ((int)Centre.x + Radius); j++) {
 				if ((j > 0) && (i > 0) &&
-					(j < (int)texture_Script.sourceTex.width && i < (int)texture_Script.sourceTex.height)
+					(j < texture_Script.sourceTex.width && i < texture_Script.sourceTex.height)
 					) {
 					if (texture_Script.bytes [j, i] == 0 || texture_Script.bytes [j, i] == 2) {
 						// A pixel with solid below and gap here swaps with it; moving pixel colour
@@ -184,10 +184,10 @@ public class Mapping : MonoBehaviour {
 								texture_Script.bytes [j, i] = 1;
 								texture_Script.bytes [j, i - 1] = 2;
 							}
-							GetPhysicsPosition (new Vector3 ((float)j, (float)i, 1));
+							GetPhysicsPosition (new Vector3 (j, i, 1));
 							Color Pixel = texture_Script.destTex [blockCalulatedIndex].GetPixel (x_RelativeToBlock, y_RelativeToBlock);
 							texture_Script.DeletePixels (blockCalulatedIndex, x_RelativeToBlock, y_RelativeToBlock);
-							GetPhysicsPosition (new Vector3 ((float)j, (float)(i - 1), 1));
+							GetPhysicsPosition (new Vector3 (j, i - 1, 1));
 							texture_Script.destTex [blockCalulatedIndex].SetPixel (x_RelativeToBlock, y_RelativeToBlock, Pixel);
 							emptySpace = true;
 						}
@@ -201,9 +201,9 @@ public class Mapping : MonoBehaviour {
 	public void UpdatePhysics_Digging(){
 		emptySpace = false;
 		int Highest_Y = 0;
-		for (int i = 0; i < (int)texture_Script.sourceTex.width; i++) {
+		for (int i = 0; i < texture_Script.sourceTex.width; i++) {
 			try {
-				if (i >= 0 && i < (int)texture_Script.sourceTex.width) {
+				if (i >= 0 && i < texture_Script.sourceTex.width) {
 					if (terrain_Script.Top_Y_Coordinate [i] > Highest_Y) {
 						Highest_Y = terrain_Script.Top_Y_Coordinate [i];
 					}
@@ -214,18 +214,18 @@ public class Mapping : MonoBehaviour {
 		}
 		// Whole-width pass bounded to two rows above the highest terrain column.
 		for (int i = 0; i <= Highest_Y+2; i++) {
-			for (int j = 0; j < ((int)texture_Script.sourceTex.width); j++) {
+			for (int j = 0; j < texture_Script.sourceTex.width; j++) {
 				if ((j > 0) && (i > 0) &&
-					(j < (int)texture_Script.sourceTex.width && i < (int)texture_Script.sourceTex.height)
+					(j < texture_Script.sourceTex.width && i < texture_Script.sourceTex.height)
 				) {
 					if (texture_Script.bytes [j, i] == 0 || texture_Script.bytes [j, i] == 2) {
 						if (texture_Script.bytes [j, i - 1] == 1) {
 							texture_Script.bytes [j, i] = 1;
 							texture_Script.bytes [j, i - 1] = 0;
-							GetPhysicsPosition (new Vector3 ((float)j, (float)i, 1));
+							GetPhysicsPosition (new Vector3 (j, i, 1));
 							Color Pixel = texture_Script.destTex [blockCalulatedIndex].GetPixel (x_RelativeToBlock, y_RelativeToBlock);
 							texture_Script.DeletePixels (blockCalulatedIndex, x_RelativeToBlock, y_RelativeToBlock);
-							GetPhysicsPosition (new Vector3 ((float)j, (float)(i - 1), 1));
+							GetPhysicsPosition (new Vector3 (j, i - 1, 1));
 							texture_Script.destTex [blockCalulatedIndex].SetPixel (x_RelativeToBlock, y_RelativeToBlock, Pixel);
 							emptySpace = true;
 						}

@@ -187,9 +187,9 @@ public class MousePos : MonoBehaviour
     void UpdatePhysics(Vector2 Centre,int Radius)
     {
         emptySpace = false;
-        for(int y = 0+(int)Centre.y - Radius; y < texture_Script.sourceTex.height; y++)
+        for(int y = (int)Centre.y - Radius; y < texture_Script.sourceTex.height; y++)
         {
-            for(int x = 0+(int)Centre.x - Radius; x < 0+(int)Centre.x + Radius; x++)
+            for(int x = (int)Centre.x - Radius; x < (int)Centre.x + Radius; x++)
             {
                 // Skips column 0 and row 0, which also keeps the y - 1 read in range, and columns
                 // past the texture's right edge.

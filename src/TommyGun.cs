@@ -28,23 +28,23 @@ public class TommyGun : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		if (PlayerTankScript.playerTurn==true)
+		if (PlayerTankScript.playerTurn)
 		{
 			Player = GameObject.Find("Player_Canon");
 			Player_Script=Player.GetComponent<PlayerTankScript>();
 			// Both bounds are equal, so the multiplier is always the tank's own value.
-			PowerMultiPlier=UnityEngine.Random.Range(Player_Script. PowerMultiplier,Player_Script. PowerMultiplier);
+			PowerMultiPlier=Random.Range(Player_Script.PowerMultiplier,Player_Script.PowerMultiplier);
 			// Speed varies by up to 10 either side of the set power, spreading the rounds.
-			PowerValue=UnityEngine.Random.Range(Player_Script.Power_Value-10f,Player_Script.Power_Value+10f);
+			PowerValue=Random.Range(Player_Script.Power_Value-10f,Player_Script.Power_Value+10f);
 			// Starts 30 units along the barrel so the round clears the tank.
 			spawnPosition=Player.transform.position +Player.transform.right*30f;
 			velocityDirection=Player.transform.right*PowerMultiPlier*PowerValue;
 		}
-		else if (PlayerTankScript.enemyTurn==true)
+		else if (PlayerTankScript.enemyTurn)
 		{
 			Enemy = GameObject.Find("Enemy_Canon");
 			Enemy_Script=Enemy.GetComponent<EnemyTankScript>();
-			PowerMultiPlier=Random.Range(Enemy_Script. PowerMultiplier,Enemy_Script. PowerMultiplier);
+			PowerMultiPlier=Random.Range(Enemy_Script.PowerMultiplier,Enemy_Script.PowerMultiplier);
 			PowerValue=Random.Range(Enemy_Script.Power_Value-10f,Enemy_Script.Power_Value+10f);
 			spawnPosition=Enemy.transform.position +Enemy.transform.right*30f;
 			velocityDirection=Enemy.transform.right*PowerMultiPlier*PowerValue;
