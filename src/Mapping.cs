@@ -77,16 +77,16 @@ public class Mapping : MonoBehaviour {
 	}
 
 	void VisitedBlocks(int blockIndex){
-		bool flag = false;
+		bool visited = false;
 		int i = 0;
 		// Linear search; duplicates are not added again.
 		for (i = 0; i < visitedBlockCount; i++) {
 			if (BlocksVisit [i] == blockIndex) {
-				flag = true;
+				visited = true;
 				break;
 			}
 		}
-		if (!flag) {	
+		if (!visited) {	
 			// i equals visitedBlockCount here, so the new index goes into the first free slot.
 			BlocksVisit [i - 1] = blockIndex;
 			visitedBlockCount++;

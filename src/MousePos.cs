@@ -104,16 +104,16 @@ public class MousePos : MonoBehaviour
     /// </summary>
     void VisitedBlocks(int blockIndex)
     {
-        bool flag = false;
+        bool visited = false;
         for(int i=0; i<visitedBlockCount; i++)
         {
             if(BlocksVisit[i] == blockIndex)
             {
-                flag = true;
+                visited = true;
                 break;
             }
         }
-        if(!flag)
+        if(!visited)
         {
             // Writes at count-1 because the count starts at 1; the array holds at most 128
             // entries.

@@ -11,8 +11,8 @@ public class PointerAngle : MonoBehaviour {
     /// <summary>
     /// Each flag makes its step run once, since the tutorial statics stay true for many frames.
     /// </summary>
-    bool flag;
-    bool flag_1;
+    bool handShown;
+    bool weaponPointerShown;
 
     // Use this for initialization
     void Start ()
@@ -23,21 +23,21 @@ public class PointerAngle : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-	    if(TutorialEnd.SlideAngle && !flag)
+	    if(TutorialEnd.SlideAngle && !handShown)
         {
             GetComponent<SpriteRenderer>().enabled = false;
             AngleHandAnim.GetComponent<SpriteRenderer>().enabled = true;
             GetComponent<Animator>().SetBool("PointerMoveAngle",false);
             AngleHandAnim.GetComponent<Animator>().SetBool("AngleHandAnim",true);
-            flag = true;
+            handShown = true;
         }
-        if(TutorialEnd.SetWeapon && !flag_1)
+        if(TutorialEnd.SetWeapon && !weaponPointerShown)
         {
             print("SetWeapon");
             AngleHandAnim.GetComponent<SpriteRenderer>().enabled = false;
             AngleHandAnim.GetComponent<Animator>().SetBool("AngleHandAnim", false);
             GetComponent<SpriteRenderer>().enabled = false;
-            flag_1 = true;
+            weaponPointerShown = true;
             WeaponPointerAnim.GetComponent<SpriteRenderer>().enabled = true;
             WeaponPointerAnim.GetComponent<Animator>().SetBool("PointerMoveWeapon", true);
         }

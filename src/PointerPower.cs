@@ -11,8 +11,8 @@ public class PointerPower : MonoBehaviour {
     /// <summary>
     /// Each flag makes its step run once, since the tutorial statics stay true.
     /// </summary>
-    bool flag;
-    bool flag_1;
+    bool handShown;
+    bool anglePointerShown;
 
     // Use this for initialization
     void Start ()
@@ -23,22 +23,22 @@ public class PointerPower : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-	    if(TutorialEnd.SlidePower && !flag)
+	    if(TutorialEnd.SlidePower && !handShown)
         {
             GetComponent<SpriteRenderer>().enabled = false;
             PowerHandAnim.GetComponent<SpriteRenderer>().enabled = true;
             GetComponent<Animator>().SetBool("PowerIdle", true);
             PowerHandAnim.GetComponent<Animator>().SetBool("PowerHandAnim", true);
-            flag = true;
+            handShown = true;
         }
-        if(TutorialEnd.SetAngle && !flag_1)
+        if(TutorialEnd.SetAngle && !anglePointerShown)
         {
             PowerHandAnim.GetComponent<SpriteRenderer>().enabled = false;
             PowerHandAnim.GetComponent<Animator>().SetBool("PowerHandAnim", false);
             GetComponent<SpriteRenderer>().enabled = false;
             AnglePointerAnim.GetComponent<SpriteRenderer>().enabled = true;
             AnglePointerAnim.GetComponent<Animator>().SetBool("PointerMoveAngle",true);
-            flag_1 = true;
+            anglePointerShown = true;
         }
 
     }

@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class PointerSlider : MonoBehaviour {
 
-    bool flag;
-    bool flag_1;
+    bool fireUnlocked;
+    bool pointerHidden;
     // Use this for initialization
     void Start ()
     {
@@ -16,16 +16,16 @@ public class PointerSlider : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-	    if(TutorialEnd.Fire && !flag)
+	    if(TutorialEnd.Fire && !fireUnlocked)
         {
-            flag = true;
+            fireUnlocked = true;
         }
-        // flag_1 keeps this from re-running every frame after the shot.
-        if(TutorialEnd.SlideFire && !flag_1)
+        // pointerHidden keeps this from re-running every frame after the shot.
+        if(TutorialEnd.SlideFire && !pointerHidden)
         {
             GetComponent<SpriteRenderer>().enabled = false;
             GetComponent<Animator>().SetBool("PointerMoveFire", false);
-            flag_1 = true;
+            pointerHidden = true;
         }
     }
 }

@@ -10,8 +10,8 @@ public class PointerWeapon : MonoBehaviour {
     /// <summary>
     /// Each flag makes its step run once, since the tutorial statics stay true.
     /// </summary>
-    bool flag;
-    bool flag_1;
+    bool handShown;
+    bool firePointerShown;
     // Use this for initialization
     void Start ()
     {
@@ -21,20 +21,20 @@ public class PointerWeapon : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-	    if(TutorialEnd.SlideWeapon && !flag)
+	    if(TutorialEnd.SlideWeapon && !handShown)
         {
             GetComponent<SpriteRenderer>().enabled = false;
             WeaponHandAnim.GetComponent<SpriteRenderer>().enabled = true;
             GetComponent<Animator>().SetBool("PointerMoveWeapon", false);
             WeaponHandAnim.GetComponent<Animator>().SetBool("WeaponHandAnim", true);
-            flag = true;
+            handShown = true;
         }
-        if(TutorialEnd.Fire && !flag_1)
+        if(TutorialEnd.Fire && !firePointerShown)
         {
             WeaponHandAnim.GetComponent<SpriteRenderer>().enabled = false;
             WeaponHandAnim.GetComponent<Animator>().SetBool("WeaponHandAnim", false);
             GetComponent<SpriteRenderer>().enabled = false;
-            flag_1 = true;
+            firePointerShown = true;
             FirePointerAnim.GetComponent<SpriteRenderer>().enabled = true;
             FirePointerAnim.GetComponent<Animator>().SetBool("PointerMoveFire", true);
         }

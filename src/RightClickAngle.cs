@@ -24,7 +24,7 @@ public class RightClickAngle : MonoBehaviour {
     {
         slider.GetComponent<Animator>().SetBool("SliderUp", false);
         // The 0.5 s delay keeps the needle and HUD locked while the slider slides away.
-        Invoke("InvokeFunC", 0.5f);
+        Invoke("UnlockHUD", 0.5f);
         // In the tutorial, closing the angle slider unlocks the weapon step.
         TutorialEnd.SetWeapon = true;
         powerText.GetComponent<TextMesh>().renderer.enabled = true;
@@ -39,13 +39,13 @@ public class RightClickAngle : MonoBehaviour {
     public void MouseUp_Enemy()
     {
         slider.GetComponent<Animator>().SetBool("SliderUp", false);
-        Invoke("InvokeFunC", 0.5f);
+        Invoke("UnlockHUD", 0.5f);
         powerText.GetComponent<TextMesh>().renderer.enabled = true;
         angleText.GetComponent<TextMesh>().renderer.enabled = true;
         WeaponText.selectingWeapon = false;
         WeaponText.selectWeapon = true;
     }
-    void InvokeFunC()
+    void UnlockHUD()
     {
         MeterNeddle.executeScript = false;
         HUDControl.disableScript = false;

@@ -20,7 +20,7 @@ public class RightClickPower : MonoBehaviour {
     {
         slider.GetComponent<Animator>().SetBool("SliderUp", false);
         // The 0.5 s delay keeps the slider and HUD locked while it slides away.
-        Invoke("InvokeFunC", 0.5f);
+        Invoke("UnlockHUD", 0.5f);
         // In the tutorial, closing the power slider unlocks the angle step.
         TutorialEnd.SetAngle = true;
         powerText.GetComponent<TextMesh>().renderer.enabled = true;
@@ -34,13 +34,13 @@ public class RightClickPower : MonoBehaviour {
     public void MouseUp_Enemy()
     {
         slider.GetComponent<Animator>().SetBool("SliderUp", false);
-        Invoke("InvokeFunC", 0.5f);
+        Invoke("UnlockHUD", 0.5f);
         powerText.GetComponent<TextMesh>().renderer.enabled = true;
         angleText.GetComponent<TextMesh>().renderer.enabled = true;
         WeaponText.selectingWeapon = false;
         WeaponText.selectWeapon = true;
     }
-    void InvokeFunC()
+    void UnlockHUD()
     {
         PowerSlider.executeScript = false;
         HUDControl.disableScript = false;
