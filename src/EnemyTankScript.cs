@@ -87,9 +87,9 @@ public class EnemyTankScript : MonoBehaviour {
 	}
 
 	void Fire () {
-		int index = Random.Range (0, 8);
+		int index = Random.Range (0, weaponFired.Length);
 		while (weaponFired [index]) {
-			index = (index + 1) % 8;
+			index = (index + 1) % weaponFired.Length;
 		}
 		weaponFired [index] = true;
 		WeaponArragment.bulletIndex = index;

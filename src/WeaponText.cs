@@ -13,7 +13,6 @@ public class WeaponText : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		selectWeapon=false;
-		selectWeapon=false;
 		selectingWeapon=false;
 	}
 
